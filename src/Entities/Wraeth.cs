@@ -272,7 +272,8 @@ namespace Shaed.Entities
         /// </summary>
         public void ChangeCloak(Texture2D wraeth)
         {
-
+            // The skin brings what the cloak's sheet does to the map (the earthen one digs).
+            ChangeSkin(wraeth);
             sprite = new Sprite(wraeth, 0, 0, 64);
             walking = new Animation("walking", sprite, new Rectangle[] { Sprite.GetBounds(1, 1, 64), Sprite.GetBounds(2, 1, 64), Sprite.GetBounds(3, 1, 64), Sprite.GetBounds(4, 1, 64), Sprite.GetBounds(5, 1, 64) });
             jumping = new Animation("jumping", sprite, new Rectangle[] { Sprite.GetBounds(1, 2, 64) });
