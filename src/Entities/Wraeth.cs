@@ -54,12 +54,13 @@ namespace Shaed.Entities
         public override void Update()
         {
                 // The cooldown drops by one per update. Once it reaches zero, walking is set every
-                // update before Controls, which can then choose another animation.
+                // update before Controls, which can then choose another animation. Ducking is kept,
+                // so that A and D crawl while S is held.
                 if (attackCooldown > 0)
                 {
                     attackCooldown--;
                 }
-                else
+                else if (animation.name != "ducking")
                 {
                     SetAnimation(walking);
                 }
