@@ -57,6 +57,8 @@ namespace Shaed.Tests
             MainMenu menu = StartMenu();
             Play.Click(100, 100);
             Play.Click(300, 200);
+            // Only the moment the button comes up clicks.
+            Play.Run(1);
             Assert.Equal(new[] { new Vector2(100, 100), new Vector2(300, 200) }, menu.gameObjects.OfType<Poo>().Select(poo => poo.transform.position));
             Assert.Equal(Colour(Assets.tiles), ScreenPixel(100, 100));
         }
