@@ -114,19 +114,21 @@ namespace Shaed.Tests
             player.transform.position = new Vector2(200, 918);
             for (int i = 0; i < 7; i++)
             {
+                // The block is hit on the sixth update; each coin is then stopped where it is
+                // released, on top of the block, so that none rolls away.
                 Play.Run(1, Keys.Space);
-                Play.Run(60);
+                Play.Run(7);
+                level.gameObjects.OfType<Coin>().ToList().ForEach(coin => coin.collider.velocity = Vector2.Zero);
+                Play.Run(53);
             }
-            // Each coin is either still in the level or taken by the player.
-            Assert.Equal(5, level.gameObjects.OfType<Coin>().Count() + player.plasma);
+            Assert.Equal(5, level.gameObjects.OfType<Coin>().Count());
             Assert.Equal(Sprite.GetBounds(7, 1, 16), block.sprite.bounds);
 
-            int plasma = player.plasma;
             Coin coin = new Coin();
             coin.collider.velocity = Vector2.Zero;
             level.AddGameObject(coin, 200, 896);
             Play.Run(10);
-            Assert.Equal(plasma + 1, player.plasma);
+            Assert.Equal(1, player.plasma);
             Assert.Equal("PLASMA: " + player.plasma, level.textboxes.Single(textbox => textbox.name == "PP").text);
         }
 
