@@ -89,12 +89,13 @@ namespace Shaed
             List<GameObject> met = new List<GameObject>();
             foreach (GameObject other in scene.gameObjects)
             {
-                if (other != owner && other.enabled && other.collider.enabled && other.collider.GetBox().IntersectsWith(moved))
+                RectangleF otherBox = other.collider.GetBox();
+                if (other != owner && other.enabled && other.collider.enabled && otherBox.IntersectsWith(moved))
                 {
                     met.Add(other);
                     if (other.collider.physical)
                     {
-                        blocks.Add(other.collider.GetBox());
+                        blocks.Add(otherBox);
                     }
                 }
             }

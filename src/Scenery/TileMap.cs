@@ -34,8 +34,7 @@ namespace Shaed.Scenery
         public void CreateMapFromTexture(Texture2D texture)
         {
             tiles = new Tile[tiles.GetLength(0), tiles.GetLength(1)];
-            Color[] pixels = new Color[texture.Width * texture.Height];
-            texture.GetData(pixels);
+            Color[] pixels = GetPixels(texture);
             for (int i = 0; i < pixels.Length; i++)
             {
                 int x = i % texture.Width;
@@ -53,8 +52,7 @@ namespace Shaed.Scenery
         public List<Vector2> GetPositionsByColor(Texture2D texture, string colour)
         {
             List<Vector2> positions = new List<Vector2>();
-            Color[] pixels = new Color[texture.Width * texture.Height];
-            texture.GetData(pixels);
+            Color[] pixels = GetPixels(texture);
             for (int i = 0; i < pixels.Length; i++)
             {
                 if (ToHex(pixels[i]) == colour)
@@ -98,6 +96,13 @@ namespace Shaed.Scenery
                     tile.collision = collision;
                 }
             }
+        }
+
+        static Color[] GetPixels(Texture2D texture)
+        {
+            Color[] pixels = new Color[texture.Width * texture.Height];
+            texture.GetData(pixels);
+            return pixels;
         }
 
         static string ToHex(Color colour)

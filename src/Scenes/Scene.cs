@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Shaed.Scenery;
+using RectangleF = System.Drawing.RectangleF;
 
 namespace Shaed.Scenes
 {
@@ -102,7 +103,8 @@ namespace Shaed.Scenes
         /// </summary>
         public List<GameObject> GetGameObjects(Rectangle rectangle)
         {
-            return gameObjects.FindAll(gameObject => gameObject.collider.GetBox().IntersectsWith(Collider.ToBox(rectangle)));
+            RectangleF box = Collider.ToBox(rectangle);
+            return gameObjects.FindAll(gameObject => gameObject.collider.GetBox().IntersectsWith(box));
         }
     }
 }
