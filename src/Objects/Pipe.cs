@@ -42,9 +42,9 @@ namespace Shaed.Objects
 		{
 			if (gameObject.name == "Wraeth")
 			{
-				// True when the pipe's top is below the player's top minus their height, meaning
-				// the player is standing on it.
-				if (transform.position.Y > gameObject.transform.position.Y - gameObject.transform.height)
+				// True when the pipe's top is at or below the player's bottom, meaning the player
+				// is standing on it.
+				if (transform.position.Y - transform.origin.Y >= gameObject.transform.position.Y - gameObject.transform.origin.Y + gameObject.transform.height)
 				{
 					if (gameObject.state == "ducking")
 					{
