@@ -79,7 +79,10 @@ namespace Shaed.Entities
             // The player is within detectionRadius to the left.
             if (scene.player.transform.position.X < this.transform.position.X && scene.player.transform.position.X > this.transform.position.X-detectionRadius)
             {
-                walkClock--;
+                if (walkClock > -walkLimit)
+                {
+                    walkClock--;
+                }
                 collider.velocity.X -= acceleration;
                 SetAnimation(walking);
                 if (CheckIfGrounded())
