@@ -123,16 +123,16 @@ namespace Shaed.Entities
         }
 
         /// <summary>
-        /// Both sounds play on every call. A projectile spawns at most once per 30 updates, since a
+        /// Both sounds play with each shot. A projectile spawns at most once per 30 updates, since a
         /// shot sets attackCooldown to 30.
         /// </summary>
         void Attack()
         {
-            Assets.wraethJump.Play();
-
-            Assets.brick.Play();
             if (attackCooldown <= 0)
             {
+                Assets.wraethJump.Play();
+
+                Assets.brick.Play();
                 SetAnimation(slicing);
                 attackCooldown = 30;
 
