@@ -51,6 +51,7 @@ namespace Shaed.Objects
 						if (contents == 1)
 						{
 							sprite = new Sprite(Assets.tiles, 7, 2, 16);
+							sprite.useLevelDepth = true;
 						}
 
 						Beet beet = new Beet();
