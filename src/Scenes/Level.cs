@@ -15,8 +15,8 @@ namespace Shaed.Scenes
     class Level : Scene
     {
         Textbox textHealth;
-        Textbox textMagick;
         Textbox textPlasma;
+        Textbox textMagick;
         public static Texture2D level;
 
         public Level() : base()
@@ -89,8 +89,8 @@ namespace Shaed.Scenes
             // per colour.
             map.CreateMapFromTexture(level);
            
-            List<Vector2> coins = map.GetPositionsByColor(level, "51abf9");
-            foreach(Vector2 c in coins)
+            List<Vector2> balls = map.GetPositionsByColor(level, "51abf9");
+            foreach(Vector2 c in balls)
             {
                 // One object is spawned at each pixel position that matches the colour.
                 AddGameObject(new Ball(), (int)c.X, (int)c.Y);
@@ -141,15 +141,15 @@ namespace Shaed.Scenes
             textboxes.Add(textHealth);
 
             // The boxes are spaced 60 px apart vertically (10, 70, 130) at scale 2.3.
-            textMagick = new Textbox(Assets.font, 10f, 70f, "PP", "PLASMA:");
-            textMagick.color = Color.DarkMagenta;
-            textMagick.scale = 2.3f;
-            textboxes.Add(textMagick);
-
-            textPlasma = new Textbox(Assets.font, 10f, 130f, "MP", "MAGICK:");
-            textPlasma.color = Color.Blue;
+            textPlasma = new Textbox(Assets.font, 10f, 70f, "PP", "PLASMA:");
+            textPlasma.color = Color.DarkMagenta;
             textPlasma.scale = 2.3f;
             textboxes.Add(textPlasma);
+
+            textMagick = new Textbox(Assets.font, 10f, 130f, "MP", "MAGICK:");
+            textMagick.color = Color.Blue;
+            textMagick.scale = 2.3f;
+            textboxes.Add(textMagick);
         }
         public override void Update(GameTime gameTime)
         {
