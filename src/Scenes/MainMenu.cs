@@ -15,7 +15,6 @@ namespace Shaed.Scenes
         public MainMenu() : base()
         {
             name = "Main Menu";
-            Level level = new Level();
             // The menu scene covers a 1920x1080 area.
             this.bounds = new Rectangle(0,0,1920,1080);
             this.backgroundColor = Color.LightBlue;
